@@ -167,7 +167,6 @@ public class WordManager : MonoBehaviour
     // This method generates us the random index corresponding to our select number of word...
     public int GenerateRandomIndex()
     {
-        // We don't have to check 0th index since that is a space...
         int index = UnityEngine.Random.Range(0, dictionary.Length - 1);
 
         // Random.Range with int arguments excludes the upper bound, so this pick lies between 0
@@ -196,8 +195,8 @@ public class WordManager : MonoBehaviour
         bool result = false;
         if (usedIndex.Count > 0)
          {
-            // Keeps redrawing from 1 to Length-2 until it gets an index that has not been used.
-            while(!result)  { index = UnityEngine.Random.Range(1, dictionary.Length - 1); result = CheckForUniquness(index); }
+            // Keeps redrawing from 0 to Length-2 until it gets an index that has not been used.
+            while(!result)  { index = UnityEngine.Random.Range(0, dictionary.Length - 1); result = CheckForUniquness(index); }
          }
         return index;
     }
