@@ -112,7 +112,6 @@ namespace UnityEngine
             set { parentTransform?.children.Remove(this); parentTransform = value; value?.children.Add(this); }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
     }
 

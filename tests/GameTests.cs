@@ -200,21 +200,23 @@ public class GameTests
     }
 
     [Fact]
-    public void RandomWordsDoNotRepeatUntilEveryWordIsUsed()
+    public async Task RandomWordsDoNotRepeatUntilEveryWordIsUsed()
     {
         Boot();
         StartRound();
         WordManager words = WordManager.instance;
         int count = words.dictionary.Length - 1;
-        bool finished = Task.Run(() =>
+        Task draws = Task.Run(() =>
         {
             for (int cycle = 0; cycle < 20; cycle++)
             {
                 words.usedIndex.Clear();
                 Assert.Equal(count, Enumerable.Range(0, count).Select(_ => words.GenerateRandomIndex()).Distinct().Count());
             }
-        }).Wait(TimeSpan.FromSeconds(20));
-        Assert.True(finished, "GenerateRandomIndex never found the last unused word");
+        });
+        // A draw that can never reach the last unused word spins for ever.
+        Assert.Same(draws, await Task.WhenAny(draws, Task.Delay(TimeSpan.FromSeconds(20))));
+        await draws;
     }
 
     [Theory]
