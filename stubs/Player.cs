@@ -86,12 +86,11 @@ namespace UnityPlayer
         }
 
         /// <summary>A tap on an object: OnMouseDown, only while it is active with an enabled collider.</summary>
-        public static bool Tap(GameObject target)
+        public static void Tap(GameObject target)
         {
             BoxCollider2D collider = target ? target.GetComponent<BoxCollider2D>() : null;
-            if (!collider || !collider.enabled || !target.activeInHierarchy) { return false; }
+            if (!collider || !collider.enabled || !target.activeInHierarchy) { return; }
             foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToArray()) { Send(b, "OnMouseDown"); }
-            return true;
         }
 
         internal static void LoadScene(int index) => sceneToLoad = index;
