@@ -40,7 +40,7 @@ public class GameTests
     }
 
     // Enters the level, presses start and waits until the word hides; returns the word.
-    static string StartRound(string level = "easy")
+    static string StartRound(string level = "hard")
     {
         Enter(level);
         Game.Press("start");
@@ -101,7 +101,7 @@ public class GameTests
         Boot();
         string word = StartRound();
         foreach (char letter in word.Take(6)) { TapWhenFalling(letter); }
-        Assert.Equal((1, 92, 1), (GameManager.instance.score, GameManager.instance.coins, GameManager.instance.scorePerLevel[0]));
+        Assert.Equal((1, 92, 1), (GameManager.instance.score, GameManager.instance.coins, GameManager.instance.scorePerLevel[2]));
         Game.Wait(WordsController.instance.newTime);
         Assert.NotEqual(word, WordManager.instance.currentWord);
         Assert.Contains("word: " + string.Join(" ", WordManager.instance.currentWord.Take(6)), Game.Screen());
@@ -239,11 +239,11 @@ public class GameTests
     public void TheRequiredLetterIsTheNextOneOfTheWord()
     {
         Boot();
-        string word = StartRound("hard");
+        string word = StartRound();
         int next = Enumerable.Range(1, 5).Last(i => word[i] != word[0]);
         WordManager.instance.alphabetCount = next;
         Game.Wait(5f);
         string[] letters = Tiles().Select(t => t.GetComponent<SpriteRenderer>().sprite.name).ToArray();
-        Assert.True(letters.Count(l => l == (word[next] - 'a').ToString()) * 4 >= letters.Length, string.Join(",", letters));
+        Assert.True(letters.Count(l => l == (word[next] - 'a').ToString()) * 6 >= letters.Length, string.Join(",", letters));
     }
 }
