@@ -56,6 +56,9 @@ public class GameTests
 
     static GameObject[] Tiles() => GameObject.FindGameObjectsWithTag("Alphabet");
 
+    // The letters the falling tiles show; a sprite is named after its letter number.
+    static char[] TileLetters() => Tiles().Select(t => (char)('a' + int.Parse(t.GetComponent<SpriteRenderer>().sprite.name))).ToArray();
+
     [Fact]
     public void BootRestoresTheSaveAndAnUnreadableOneKeepsTheStartingCoins()
     {
@@ -113,13 +116,13 @@ public class GameTests
         Boot();
         string word = StartRound();
         GameManager.instance.score = 4;
-        string[] wrong = { };
+        char[] wrong = { };
         while (wrong.Length == 0)
         {
             Game.Wait(0.1f);
-            wrong = Tiles().Select(t => t.GetComponent<SpriteRenderer>().sprite.name).Where(n => n != (word[0] - 'a').ToString()).ToArray();
+            wrong = TileLetters().Where(l => l != word[0]).ToArray();
         }
-        Assert.True(Game.Tap((char)('a' + int.Parse(wrong[0]))));
+        Assert.True(Game.Tap(wrong[0]));
         Assert.True(File.Exists(save));
         Assert.Contains("\"coins\":90", File.ReadAllText(save));
         Assert.All(Tiles(), t => Assert.False(t.GetComponent<BoxCollider2D>().enabled));
@@ -243,7 +246,7 @@ public class GameTests
         int next = Enumerable.Range(1, 5).Last(i => word[i] != word[0]);
         WordManager.instance.alphabetCount = next;
         Game.Wait(5f);
-        string[] letters = Tiles().Select(t => t.GetComponent<SpriteRenderer>().sprite.name).ToArray();
-        Assert.True(letters.Count(l => l == (word[next] - 'a').ToString()) * 6 >= letters.Length, string.Join(",", letters));
+        char[] letters = TileLetters();
+        Assert.True(letters.Count(l => l == word[next]) * 6 >= letters.Length, new string(letters));
     }
 }
