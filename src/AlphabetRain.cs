@@ -83,6 +83,8 @@ public class AlphabetRain : MonoBehaviour
     /// </summary>
     void OnMouseDown()
     {
+        // A fading tile has already been counted, and its sprite no longer names a letter...
+        if (clicked) { return; }
         // Clicked, so the alphabet is being clicked...
         clicked = true;
 

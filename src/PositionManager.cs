@@ -41,6 +41,8 @@ public class PositionManager : MonoBehaviour
 
         // To fetch the two positions for setting it as required...
         holderPositions = GameObject.FindGameObjectsWithTag("Position");
+        // The search returns them in no set order, so sort them from the lowest up...
+        System.Array.Sort(holderPositions, (a, b) => a.transform.position.y.CompareTo(b.transform.position.y));
     }
 
     void Update()
@@ -74,8 +76,8 @@ public class PositionManager : MonoBehaviour
         // If ad is ready, we take the holder and place it exactly on top of our ad banner...
         if (AdManager.instance.adReady)
         {
-            // At least two objects must be tagged Position: index 1 is used while the banner is
-            // ready, index 0 otherwise.
+            // At least two objects must be tagged Position: the higher one, index 1, above the
+            // bottom banner while it is ready, the lower one, index 0, otherwise.
             holder.transform.position = holderPositions[1].transform.position;
         }
         else

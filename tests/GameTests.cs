@@ -103,7 +103,12 @@ public class GameTests
     {
         Boot();
         string word = StartRound();
-        foreach (char letter in word.Take(6)) { TapWhenFalling(letter); }
+        TapWhenFalling(word[0]);
+        // A second tap on the fading tile counts for nothing.
+        GameObject fading = Tiles().First(t => t.GetComponent<SpriteRenderer>().sprite.name == "right");
+        Player.Frame(() => Player.Tap(fading));
+        Assert.Equal((1, 1), (WordManager.instance.correctCount, WordManager.instance.alphabetCount));
+        foreach (char letter in word.Skip(1).Take(5)) { TapWhenFalling(letter); }
         Assert.Equal((1, 92, 1), (GameManager.instance.score, GameManager.instance.coins, GameManager.instance.scorePerLevel[2]));
         Game.Wait(WordsController.instance.newTime);
         Assert.NotEqual(word, WordManager.instance.currentWord);
