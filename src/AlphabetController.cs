@@ -36,7 +36,7 @@ public class AlphabetController : MonoBehaviour {
 
 	private void SpawnAlphabetsRandomly(){
 
-		Transform alphabetSprite = Instantiate (spawnObject, transform.position, Quaternion.identity) as Transform;
+		Transform alphabetSprite = Instantiate (spawnObject, transform.position, Quaternion.identity);
 
 		AssignRandomAlphabet (alphabetSprite);
 	}

@@ -103,7 +103,7 @@ public class GameManager : MonoBehaviour
     public void RewardExtraCoins()
     {
         // The coin appears at the manager's x and y with z 10 and is removed after 0.75 seconds.
-        GameObject coin = Instantiate(extraCoin, new Vector3(transform.position.x, transform.position.y, 10f), Quaternion.identity) as GameObject;
+        GameObject coin = Instantiate(extraCoin, new Vector3(transform.position.x, transform.position.y, 10f), Quaternion.identity);
         Destroy(coin, 0.75f);
     }
 }
