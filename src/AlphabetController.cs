@@ -86,14 +86,14 @@ public class AlphabetController : MonoBehaviour {
 
 	private void SetMinMax(){
 
-		int diffChoice = (int)GameManager.instance.dificulty;
+		GameManager.Difficulty diffChoice = GameManager.instance.dificulty;
 
 		// Any other difficulty value leaves the last range set, which is 0.75 to 1.75 until first
 		// changed.
-		if (diffChoice == 1) {
+		if (diffChoice == GameManager.Difficulty.Normal) {
 			min = 0.50f;
 			max = 1.45f;
-		} else if (diffChoice == 2) {
+		} else if (diffChoice == GameManager.Difficulty.Hard) {
 			min = 0.45f;
 			max = 1.15f;
 		}
